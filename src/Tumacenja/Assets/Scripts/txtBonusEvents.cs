@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class txtBonusEvents : MonoBehaviour 
+{
+
+	public void PoeniVidljivi()
+	{
+	}
+	
+	public void KrajAnimacije()
+	{
+	}
+}
