@@ -431,6 +431,8 @@ public class ZenvirixCMS : MonoBehaviour
 			break;
 			
 		}
+
+		Logger (statusText);
 	}
 
 	[System.Obsolete]
