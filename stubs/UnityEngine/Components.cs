@@ -62,7 +62,7 @@ namespace UnityEngine
 	// animation event, that event is sent to the object when the clip ends, a fixed short time later.
 	public class Animator : Behaviour
 	{
-		public const float clipLength = 0.5f;
+		const float clipLength = 0.5f;
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool> ();
 		readonly List<KeyValuePair<float, string>> due = new List<KeyValuePair<float, string>> ();
 		public readonly Dictionary<string, string> events = new Dictionary<string, string> ();

@@ -157,7 +157,7 @@ namespace UnityEngine
 		public Vector3 localScale = new Vector3 (1, 1, 1);
 		public Quaternion rotation = Quaternion.identity;
 
-		public Transform parent { get { return parentTransform; } set { SetParent (value, true); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent (Transform newParent, bool worldPositionStays)
 		{

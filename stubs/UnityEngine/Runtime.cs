@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static void DeleteAll () { prefs.Clear (); }
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { Escape = 27 }
 
 	// The mouse and keys as Host feeds them: a button's change counts in one frame only.
 	public static class Input

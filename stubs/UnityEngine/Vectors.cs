@@ -57,6 +57,5 @@ namespace UnityEngine
 		public static Color red { get { return new Color (1, 0, 0, 1); } }
 		public static Color yellow { get { return new Color (1, 0.92f, 0.016f, 1); } }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
-		public override string ToString () { return string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 }
