@@ -39,8 +39,9 @@ namespace UnityEngine
 					}
 				}
 				var own = Colliders (t).ToList ();
+				var all = Object.FindObjectsOfType (typeof (Collider2D));
 				foreach (var mine in own)
-					foreach (Collider2D other in Object.FindObjectsOfType (typeof (Collider2D))) {
+					foreach (Collider2D other in all) {
 						var pair = new KeyValuePair<Collider2D, Collider2D> (mine, other);
 						if (own.Contains (other) || !mine.Live || !other.Live || !mine.Overlaps (other)) continue;
 						now.Add (pair);
