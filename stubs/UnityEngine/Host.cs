@@ -48,8 +48,7 @@ namespace UnityEngine
 				if (c.frame < frame && time >= c.until - 1e-4 && coroutines.Contains (c) && c.owner.gameObject.activeInHierarchy)
 					Resume (c);
 			Broadcast ("LateUpdate");
-			Input.down = Input.up = false;
-			Input.keys.Clear ();
+			Input.EndFrame ();
 			foreach (var g in destroyQueue.ToArray ()) Remove (g);
 			destroyQueue.Clear ();
 			Load ();
@@ -66,8 +65,8 @@ namespace UnityEngine
 			time = fixedTime = 0;
 			Time.time = 0;
 			Time.timeScale = 1;
-			Input.held = Input.down = Input.up = false;
-			Input.keys.Clear ();
+			Input.held = false;
+			Input.EndFrame ();
 		}
 
 		static void Load ()

@@ -52,6 +52,12 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp (int button) { return button == 0 && up; }
 		public static bool GetMouseButton (int button) { return button == 0 && held; }
 		public static bool GetKeyDown (KeyCode key) { return keys.Contains (key); }
+
+		internal static void EndFrame ()
+		{
+			down = up = false;
+			keys.Clear ();
+		}
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
