@@ -7,7 +7,6 @@ public class IgraTests : Igranje
 {
 	static readonly Vector3 sakriven = new Vector3 (100, -100, 0);
 
-	static Transform[] Prepreke () { return Enumerable.Range (1, 4).Select (i => Obj ("Prepreka" + i).transform).OrderBy (t => t.position.x).ToArray (); }
 	static float Sirina (Transform grupa) { return grupa.Cast<Transform> ().Max (t => t.localPosition.x); }
 	static Transform[] Predmeti () { return UnityEngine.Object.FindObjectsOfType (typeof (BoxCollider2D)).Where (c => c.name.StartsWith ("IT_")).Select (c => ((Component)c).transform).ToArray (); }
 

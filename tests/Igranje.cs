@@ -57,11 +57,13 @@ public abstract class Igranje : IDisposable
 		for (int i = 0; i < 900 && !Igra.bKrajIgre; i++) Frame ();
 	}
 
+	// The four obstacle groups, the farthest last.
+	protected static Transform[] Prepreke () { return Enumerable.Range (1, 4).Select (i => Obj ("Prepreka" + i).transform).OrderBy (t => t.position.x).ToArray (); }
+
 	// Moves the teddy onto the current obstacle, the second farthest, so that Prepreke places the next one.
 	protected static void Prodji ()
 	{
-		var xs = Enumerable.Range (1, 4).Select (i => Obj ("Prepreka" + i).transform.position.x).OrderByDescending (x => x).ToList ();
-		Telo.position = new Vector3 (xs[1], Telo.position.y, 0);
+		Telo.position = new Vector3 (Prepreke ()[2].position.x, Telo.position.y, 0);
 		Frame ();
 	}
 }
