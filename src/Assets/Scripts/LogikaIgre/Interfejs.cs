@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 public class Interfejs : MonoBehaviour
@@ -21,7 +20,6 @@ public class Interfejs : MonoBehaviour
 	private Audio audioC;
 	private string btnClicked = string.Empty;
 	private GameObject Shade;
-	private static Dictionary<string, int> t;
 
 
 	// Use this for initialization
