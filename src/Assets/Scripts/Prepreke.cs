@@ -192,9 +192,8 @@ public class Prepreke : MonoBehaviour
 		if(p == null)
 		{
 			int brojacUpool = poolItemsList.Count;
-			string string1 = brojacUpool.ToString();
 			GameObject item = Instantiate(prefItem) as GameObject;
-			item.name = "IT_"+string1;
+			item.name = "IT_"+brojacUpool.ToString();
 			p = new poolItem{item = item, IsActive = true};
 			poolItemsList.Add(p);
 		}

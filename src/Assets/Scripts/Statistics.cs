@@ -38,8 +38,7 @@ public static void ResetPlayerPrefs()
 	}
 	public static int GetLongestPlayTime()
 	{
-		int LongestPlayTime = PlayerPrefs.GetInt("LPT",0);
-		return LongestPlayTime;
+		return PlayerPrefs.GetInt("LPT",0);
 	}
 	
 	
@@ -95,8 +94,7 @@ public static void ResetPlayerPrefs()
 	
 	public static int GetMaxDist()
 	{
-		int MaxDist = PlayerPrefs.GetInt("MD",0);
-		return MaxDist;
+		return PlayerPrefs.GetInt("MD",0);
 	}
 	
 	public static void AddGamesPlayed()
