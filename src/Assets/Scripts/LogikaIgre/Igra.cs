@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine.UI;
 
 public class Igra : MonoBehaviour {
-	public static int instant = 0;
+	public static int brojPokretanja = 0;
 
     private Transform handL;		// the hands of the player, the rope will be attached to the hand he was snaging.
     private Transform handR;		// hold empty space the player was snaging, until he will snag with the next hand.
@@ -19,12 +19,12 @@ public class Igra : MonoBehaviour {
 	private Transform hips;
 	private Transform PET;
     private float ropeShootSpeed = 500f; // Speed of extending the rope when the player is snaging the target
-    private float minRopeScale = 15f;   //* Minimal vertical size of the ropebar shown to give the ilusion of always connected rope
+    private float minRopeScale = 15f;   // Minimal vertical size of the ropebar shown to give the ilusion of always connected rope
     private float ropeShortenSpeed = 25f; // Speed of retracting the ropebar
-	private Vector3 anchor = Vector3.zero;   //* Platyer anchor position on the ropebar
+	private Vector3 anchor = Vector3.zero;   // Player anchor position on the ropebar
 	private Vector3 LastVelocity;
 	private float LastAnimSpeed;
-	private Vector3 dir = Vector3.zero;      //* Ditection of the target
+	private Vector3 dir = Vector3.zero;      // Direction of the target
 	private float angle;        // curent rotation of teddy
 	private HingeJoint2D hinge; // "joint" connecting the player with the ropebar
 	private float swapHandsTime = 1.1f; // time of hands switching, used as double duty timer also for anim stats
@@ -46,7 +46,7 @@ public class Igra : MonoBehaviour {
 
 	private Audio audioC;
 
-	public float vreme = 0;    //* Timer for this game, used for tutorial
+	public float vreme = 0;    // Timer for this game, used for tutorial
 
 	public bool bZaustavi = true;
 
@@ -62,7 +62,7 @@ public class Igra : MonoBehaviour {
     }
 
 	void Start () {
-		instant++;
+		brojPokretanja++;
 		vreme = 0;
 		Input.multiTouchEnabled = false;
 		PET = GameObject.Find ("Pet").transform;
@@ -181,7 +181,7 @@ public class Igra : MonoBehaviour {
 		}
 	}
 
-	public void HitCeiling(){    //*
+	public void HitCeiling(){
 	}
 
 	void FixedUpdate () { // sve fizicke izmene se cekiraju na fixed Update
