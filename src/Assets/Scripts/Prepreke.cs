@@ -146,7 +146,7 @@ public class Prepreke : MonoBehaviour
 		sirinaTrenutne = 0;
 
 		foreach(Transform x in preprekeLista[trenutna])
-		{   //računa širinu trenutne preprekeLjile
+		{   //računa širinu trenutne prepreke
 			if(x.localPosition.x > sirinaTrenutne)
 			{
 				sirinaTrenutne = x.localPosition.x;
@@ -172,7 +172,7 @@ public class Prepreke : MonoBehaviour
             {
                 sirinaTrenutne = x.localPosition.x/2;
 			}
-		} // DODAJEMO ostatak trenutnog bonusa i duzinu sledece prepreke da bi odredili pozicio prepreple lotke
+		} // DODAJEMO ostatak trenutnog bonusa i duzinu sledece prepreke da bi odredili njenu poziciju
 		preprekeLista[sledeca].transform.position = new Vector3(bonusLista[trenutnaB].transform.position.x + sirinaTrenutne +
                                                                 Random.Range(minRazmak,maxRazmak), -3, 0);
 		PodesiBonusItem(false);
